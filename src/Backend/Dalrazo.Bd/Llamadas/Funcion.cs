@@ -4,6 +4,7 @@ namespace Dalrazo.Bd.Llamadas
 	using System.Data;
 	using System.Linq;
 	using System.Reflection;
+	using static System.Data.ParameterDirection;
 	using static System.Linq.Expressions.Expression;
 
 	public class NombreAttribute(string nombre) : Attribute
@@ -55,7 +56,7 @@ namespace Dalrazo.Bd.Llamadas
 			{
 				var parametro = comando.CreateParameter();
 				parametro.ParameterName = parametros[i].Name;
-				parametro.Direction = parametros[i].IsOut ? ParameterDirection.Output : ParameterDirection.Input;
+				parametro.Direction = parametros[i].IsOut ? Output : parametros[i].ParameterType.IsByRef ? InputOutput : Input;
 				parametro.Size = parametros[i].GetCustomAttribute<VARCHAR2Attribute>()?.Tamano ?? 0;
 				parametro.Value = argumentos[i] ?? DBNull.Value;
 				comando.Parameters.Add(parametro);
